@@ -576,3 +576,46 @@ namespace Relay_Tester
         public double? DropVoltageMax { get; set; }
     }
 }
+
+namespace Relay_Tester
+{
+    /// <summary>
+    /// Role of one contact. NS is the "nothing measured yet" start value.
+    /// </summary>
+    public enum RelayContactType
+    {
+        NO,
+        NC,
+        NA,
+        NS
+    }
+
+    public enum NoOfCoils
+    {
+        SingleCoil,
+        DoubleCoil
+    }
+
+    public enum CoilOrentation
+    {
+        R1R2,
+        R1R3,
+        R2R4,
+        R3R4
+    }
+
+    /// <summary>
+    /// An inclusive window of allowed values.
+    /// </summary>
+    public class Range
+    {
+        public Range(double min, double max)
+        {
+            Min = min;
+            Max = max;
+        }
+
+        public double Min { get; set; }
+        public double Max { get; set; }
+    }
+}

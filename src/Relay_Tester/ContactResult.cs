@@ -5,13 +5,14 @@ using QuestPDF.Infrastructure;
 
 namespace Relay_Tester
 {
-    internal class QContactResult
+    public class ContactResult
     {
         /// <summary>
         /// Number of the contact this reading belongs to, counted the same way as a position in
         /// Relay.RelayContacts.
         /// </summary>
         public int ContactNo { get; set; }
+        public RelayContactType Type { get; set; }
         public double Resistance { get; set; }
     }
 
