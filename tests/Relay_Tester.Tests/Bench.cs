@@ -22,14 +22,16 @@ sealed class Bench : IDisposable
     readonly HashSet<Form> answered = new HashSet<Form>();
     volatile bool running = true;
 
-    public readonly string Port = Path.Combine(Path.GetTempPath(), "relay_tty_" + Guid.NewGuid().ToString("N"));
+    public readonly string Port;
     public readonly Queue<string> RelayNos = new Queue<string>();
     public readonly Queue<string> FilePaths = new Queue<string>();
     public readonly List<string> Messages = new List<string>();
     public Form Window;
 
-    public Bench(string testerArgs = "")
+    /// <summary>The pty is linked at port, by default a new temporary path.</summary>
+    public Bench(string testerArgs = "", string port = null)
     {
+        Port = port ?? Path.Combine(Path.GetTempPath(), "relay_tty_" + Guid.NewGuid().ToString("N"));
         tester = Process.Start(new ProcessStartInfo("socat",
             "PTY,link=" + Port + ",raw,echo=0 \"EXEC:python3 " + Root + "/stubs/tester.py " + testerArgs.Replace(",", "\\,") + "\"") { UseShellExecute = false });
         Until(() => File.Exists(Port), 10);
