@@ -32,6 +32,7 @@ sealed class Bench : IDisposable
     public Bench(string testerArgs = "", string port = null)
     {
         Port = port ?? Path.Combine(Path.GetTempPath(), "relay_tty_" + Guid.NewGuid().ToString("N"));
+        File.Delete(Port);
         tester = Process.Start(new ProcessStartInfo("socat",
             "PTY,link=" + Port + ",raw,echo=0 \"EXEC:python3 " + Root + "/stubs/tester.py " + testerArgs.Replace(",", "\\,") + "\"") { UseShellExecute = false });
         Until(() => File.Exists(Port), 10);
@@ -132,6 +133,7 @@ sealed class Bench : IDisposable
             Window.Invoke(new Action(() => Window.Dispose()));
         if (!tester.HasExited)
             tester.Kill();
+        File.Delete(Port);
     }
 
     static string FindRoot()
