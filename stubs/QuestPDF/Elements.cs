@@ -300,6 +300,7 @@ namespace QuestPDF.Elements
 
         List<List<(string text, XFont font, double width)>> Lines(LayoutContext ctx, double width)
         {
+            double Width(string text, XFont font) => ctx.Graphics.MeasureString(text, font).Width;
             var lines = new List<List<(string, XFont, double)>> { new List<(string, XFont, double)>() };
             double used = 0;
             foreach (var span in Spans)
@@ -318,24 +319,20 @@ namespace QuestPDF.Elements
                         string rest = word;
                         while (rest.Length > 0)
                         {
-                            double w = ctx.Graphics.MeasureString(rest, font).Width;
-                            double wTrimmed = ctx.Graphics.MeasureString(rest.TrimEnd(), font).Width;
-                            if (used > 0 && used + wTrimmed > width)
+                            if (used > 0 && used + Width(rest.TrimEnd(), font) > width)
                             {
                                 var full = lines[lines.Count - 1];
                                 var end = full[full.Count - 1];
-                                full[full.Count - 1] = (end.Item1.TrimEnd(), end.Item2, ctx.Graphics.MeasureString(end.Item1.TrimEnd(), end.Item2).Width);
+                                full[full.Count - 1] = (end.Item1.TrimEnd(), end.Item2, Width(end.Item1.TrimEnd(), end.Item2));
                                 lines.Add(new List<(string, XFont, double)>());
                                 used = 0;
-                                continue;
                             }
                             int take = rest.Length;
-                            while (take > 1 && ctx.Graphics.MeasureString(rest.Substring(0, take).TrimEnd(), font).Width > width)
+                            while (take > 1 && Width(rest.Substring(0, take).TrimEnd(), font) > width)
                                 take--;
                             string piece = rest.Substring(0, take);
-                            w = take == rest.Length ? w : ctx.Graphics.MeasureString(piece, font).Width;
-                            lines[lines.Count - 1].Add((piece, font, w));
-                            used += w;
+                            lines[lines.Count - 1].Add((piece, font, Width(piece, font)));
+                            used += Width(piece, font);
                             rest = rest.Substring(take);
                         }
                     }

@@ -8,7 +8,7 @@ static class Pdf
 {
     public static string Text(string path)
     {
-        Assert.True(File.Exists(path), path + " was not written");
+        Xunit.Assert.True(File.Exists(path), path + " was not written");
         var info = new ProcessStartInfo("pdftotext", "-layout \"" + path + "\" -") { UseShellExecute = false, RedirectStandardOutput = true };
         using (var process = Process.Start(info))
         {
@@ -34,6 +34,4 @@ static class Pdf
             grid.Rows.Add(row);
         return grid;
     }
-
-    class Assert : Xunit.Assert { }
 }
