@@ -148,11 +148,14 @@ namespace QuestPDF.Elements
     {
         public readonly List<(Container item, bool constant, double size)> Items = new List<(Container, bool, double)>();
 
-        double[] Widths(double width)
+        double[] Widths(double width) => Share(Items.Select(i => (i.constant, i.size)).ToList(), width);
+
+        /// <summary>Constant parts keep their size; relative parts share what is left in proportion to theirs.</summary>
+        public static double[] Share(List<(bool constant, double size)> parts, double width)
         {
-            double free = Math.Max(0, width - Items.Where(i => i.constant).Sum(i => i.size));
-            double parts = Items.Where(i => !i.constant).Sum(i => i.size);
-            return Items.Select(i => i.constant ? i.size : free * i.size / parts).ToArray();
+            double free = Math.Max(0, width - parts.Where(p => p.constant).Sum(p => p.size));
+            double relative = parts.Where(p => !p.constant).Sum(p => p.size);
+            return parts.Select(p => p.constant ? p.size : free * p.size / relative).ToArray();
         }
 
         public override XSize Measure(LayoutContext ctx, double width)
@@ -219,11 +222,10 @@ namespace QuestPDF.Elements
 
         double[] ColumnX(double width)
         {
-            double free = Math.Max(0, width - Columns.Where(c => c.constant).Sum(c => c.size));
-            double parts = Columns.Where(c => !c.constant).Sum(c => c.size);
+            var widths = Row.Share(Columns, width);
             var x = new double[Columns.Count + 1];
             for (int i = 0; i < Columns.Count; i++)
-                x[i + 1] = x[i] + (Columns[i].constant ? Columns[i].size : free * Columns[i].size / parts);
+                x[i + 1] = x[i] + widths[i];
             return x;
         }
 
@@ -331,8 +333,9 @@ namespace QuestPDF.Elements
                             while (take > 1 && Width(rest.Substring(0, take).TrimEnd(), font) > width)
                                 take--;
                             string piece = rest.Substring(0, take);
-                            lines[lines.Count - 1].Add((piece, font, Width(piece, font)));
-                            used += Width(piece, font);
+                            double pieceWidth = Width(piece, font);
+                            lines[lines.Count - 1].Add((piece, font, pieceWidth));
+                            used += pieceWidth;
                             rest = rest.Substring(take);
                         }
                     }
