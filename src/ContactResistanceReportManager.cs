@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -70,7 +71,7 @@ public class ContactResistanceReportManager
                 // Contact numbers are 1-based: position i matches ContactNo i + 1. A contact with
                 // no result leaves an empty cell, so the column count stays the same.
                 var contact = contactResults.FirstOrDefault(x => x.ContactNo == i + 1);
-                string resistance = contact != null ? contact.Resistance.ToString("0.00") : "";
+                string resistance = contact != null ? contact.Resistance.ToString("0.00", CultureInfo.InvariantCulture) : "";
                 lineBuilder.Append("," + resistance);
             }
 

@@ -44,6 +44,7 @@ namespace Relay_Tester {
                 comSts.Text  = "Connected to " + portName;
                 volWindow.Enabled  = true;
                 currWindow.Enabled  = false;
+                button7.Enabled = true;
                 SerialPort.DataReceived += DataRec;
                 System.Threading.Thread.Sleep(200);
                 System.Threading.Thread.Sleep(200);
@@ -142,6 +143,7 @@ namespace Relay_Tester {
         private void Calibration_Resistance_Load(object sender, EventArgs e) {
             volWindow.Enabled = false;
             currWindow.Enabled = false;
+            button7.Enabled = false;
             comPorts.Items.AddRange(System.IO.Ports.SerialPort.GetPortNames());
             // Preselecting the first port keeps SelectedItem set whenever any port exists.
             if (comPorts.Items.Count > 0) comPorts.SelectedIndex = 0;
@@ -149,6 +151,7 @@ namespace Relay_Tester {
 
         protected override void Dispose(bool disposing) {
             if (disposing && components != null) components.Dispose();
+            if (disposing) SerialPort.Dispose();
             base.Dispose(disposing);
         }
 

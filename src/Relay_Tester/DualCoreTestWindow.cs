@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
+using System.Globalization;
 using System.Drawing;
 using System.IO.Ports;
 using System.Linq;
@@ -523,16 +524,16 @@ namespace Relay_Tester
         {
             using (Relay_Details modal = new Relay_Details())
             {
+                // rowIndex is the new row, and every later result is written into it. For the
+                // third relay it is 2, with SL No 3. Cancelling the dialog still adds the row,
+                // without a relay number.
+                rowIndex = resultTbl.Rows.Add();
+                resultTbl.Rows[rowIndex].Cells["sl_no"].Value = rowIndex + 1;
                 if (modal.ShowDialog() == DialogResult.OK)
                 {
                     string newRelaySRNO = modal.newRelaySRNO;
                     string newRelayID = modal.newRelayID;
 
-                    // rowIndex is the new row, and every later result is written into it. For the
-                    // third relay it is 2, with SL No 3. Cancelling the dialog leaves rowIndex on
-                    // the previous row.
-                    rowIndex = resultTbl.Rows.Add();
-                    resultTbl.Rows[rowIndex].Cells["sl_no"].Value = rowIndex + 1;
                     resultTbl.Rows[rowIndex].Cells["rel_no"].Value = newRelayID;
 
 
@@ -815,8 +816,8 @@ namespace Relay_Tester
 
         void ContactResistanceTest(string testVal)
         {
-            // double.Parse uses the current culture and throws on a non-numeric reading.
-            double result = double.Parse(testVal);
+            // The reading has a decimal point whatever the culture; a non-numeric one throws.
+            double result = double.Parse(testVal, CultureInfo.InvariantCulture);
 
             // The index is advanced only after this runs, so it still refers to the contact whose
             // result just arrived.
@@ -914,11 +915,11 @@ namespace Relay_Tester
             // EvaluateResult cannot convert "Fail", so its catch returns false.
             resultTbl.Rows[rowIndex].Cells["con_res_back"].Value = (ncMax >= 250)
                                                             ? "Fail"
-                                                            : ncMax.ToString();
+                                                            : ncMax.ToString(CultureInfo.InvariantCulture);
 
             resultTbl.Rows[rowIndex].Cells["con_res_front"].Value = (noMax >= 250)
                                                              ? "Fail"
-                                                             : noMax.ToString();
+                                                             : noMax.ToString(CultureInfo.InvariantCulture);
 
             // Evaluation reads the whole row, so the coil, pick-up and drop-out columns must
             // already hold values from the earlier tests.
@@ -1051,7 +1052,7 @@ namespace Relay_Tester
                         var pdfPath = new ProcessStartInfo();
                         // The PDF sits next to the CSV with the same base name, for example
                         // "run1.csv" becomes "run1.pdf".
-                        pdfPath.FileName = fileNameContactResitance.Split('.')[0] + ".pdf";
+                        pdfPath.FileName = System.IO.Path.ChangeExtension(fileNameContactResitance, ".pdf");
                         pdfPath.UseShellExecute = true;
 
                         Process.Start(pdfPath);
@@ -1063,7 +1064,7 @@ namespace Relay_Tester
 
         /// <summary>
         /// Any conversion or lookup exception makes the relay fail. Cell strings are converted with
-        /// the current culture.
+        /// a decimal point, whatever the culture.
         /// </summary>
         private bool EvaluateResult(DataGridViewRow row)
         {
@@ -1071,8 +1072,8 @@ namespace Relay_Tester
             {
                 Relay relay = relayType;
                 // 1️⃣ Coil Resistance
-                double lhCoil = Convert.ToDouble(row.Cells["lh_coil_res"].Value);
-                double rhCoil = Convert.ToDouble(row.Cells["rh_coil_res"].Value);
+                double lhCoil = Convert.ToDouble(row.Cells["lh_coil_res"].Value, CultureInfo.InvariantCulture);
+                double rhCoil = Convert.ToDouble(row.Cells["rh_coil_res"].Value, CultureInfo.InvariantCulture);
 
                 // Both coil limits are inclusive. A value equal to Min or Max passes.
                 if (lhCoil < relay.Specs.CoilResistanceOhm.Min ||
@@ -1102,14 +1103,14 @@ namespace Relay_Tester
                     if (row.Cells[field].Value == null)
                         return false;
 
-                    double val = Convert.ToDouble(row.Cells[field].Value);
+                    double val = Convert.ToDouble(row.Cells[field].Value, CultureInfo.InvariantCulture);
                     if (val <= 0)
                         return false;
                 }
 
                 // 3️⃣ Contact Resistance
-                double conFront = Convert.ToDouble(row.Cells["con_res_front"].Value);
-                double conBack = Convert.ToDouble(row.Cells["con_res_back"].Value);
+                double conFront = Convert.ToDouble(row.Cells["con_res_front"].Value, CultureInfo.InvariantCulture);
+                double conBack = Convert.ToDouble(row.Cells["con_res_back"].Value, CultureInfo.InvariantCulture);
 
                 // These spec limits are in milliohms. They apply after the fixed 250 threshold
                 // already used when filling the cells.

@@ -41,7 +41,7 @@ namespace Relay_Tester
         static public string GetComplementHexString(RelayContactType[] contacts)
         {
             if (contacts == null || contacts.Length == 0)
-                return "1111";
+                return "FFFF";
 
             ushort result = 0;
 

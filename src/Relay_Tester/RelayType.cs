@@ -261,7 +261,7 @@ namespace Relay_Tester
                  isLatching = false,
                  Specs = new RelayElectricalSpecs
                  {
-                     CoilResistanceOhm = new Range(187, 228.8),
+                     CoilResistanceOhm = new Range(187.2, 228.8),
                      OperateCurrentMax = 19.2,
                      ReleaseVoltageMin = 2.0,
                      ContactResistanceFront_mOhm = 210,
@@ -441,10 +441,10 @@ namespace Relay_Tester
                     },
                  RelayContacts = new RelayContactType[]
                     {
-                        RelayContactType.NC,RelayContactType.NC,RelayContactType.NO,RelayContactType.NO,RelayContactType.NC,
-                        RelayContactType.NC,RelayContactType.NC,RelayContactType.NA,RelayContactType.NC,RelayContactType.NC,
-                        RelayContactType.NC,RelayContactType.NC,RelayContactType.NC,RelayContactType.NC,RelayContactType.NO,
-                        RelayContactType.NO
+                        RelayContactType.NO,RelayContactType.NO,RelayContactType.NC,RelayContactType.NC,RelayContactType.NO,
+                        RelayContactType.NO,RelayContactType.NO,RelayContactType.NA,RelayContactType.NO,RelayContactType.NO,
+                        RelayContactType.NO,RelayContactType.NO,RelayContactType.NO,RelayContactType.NO,RelayContactType.NC,
+                        RelayContactType.NC
                     },
                  isLatching = true,
                  Specs = new RelayElectricalSpecs

@@ -13,7 +13,7 @@ namespace Relay_Tester
         public static void QNA1Generate(DataGridView dataGridView, string pdfpathtoSave, Relay relay, string totalQty, string dateTime)
         {
             // Builds one page description, and QuestPDF carries the table onto further pages as
-            // needed. The "Page 1" text in the header is fixed, so every page shows it.
+            // needed. The header shows the number of each page.
             Document.Create(container =>
             {
                 container.Page(page =>
@@ -29,7 +29,7 @@ namespace Relay_Tester
 
 
                         // Right side: Page number
-                        col.Item().AlignRight().Text("Page 1");
+                        col.Item().AlignRight().Text(text => { text.Span("Page "); text.CurrentPageNumber(); });
 
                         // Left side: Quantities
                         // ---------- SPLIT: LEFT + RIGHT ----------
@@ -105,12 +105,11 @@ namespace Relay_Tester
                             // data rows
                             foreach (DataGridViewRow row in dataGridView.Rows)
                             {
-                                // The new-row placeholder is skipped first because its result cell
-                                // has no value, and calling ToString on it would throw. Only an
-                                // exact, case-sensitive "FAILED" is left out. Any other text,
-                                // including "failed", is printed.
+                                // The new-row placeholder is skipped, and a row with no result yet
+                                // is printed. Only an exact, case-sensitive "FAILED" is left out.
+                                // Any other text, including "failed", is printed.
                                 if (row.IsNewRow) continue;
-                                else if (row.Cells["result"].Value.ToString() == "FAILED") continue;
+                                else if (row.Cells["result"].Value?.ToString() == "FAILED") continue;
                                 // The order of these calls sets the column order and must follow
                                 // the headers above.
                                 BodyCell(table, row.Cells["sl_no"].Value);
@@ -162,7 +161,7 @@ namespace Relay_Tester
 
 
                         // Right side: Page number
-                        col.Item().AlignRight().Text("Page 1");
+                        col.Item().AlignRight().Text(text => { text.Span("Page "); text.CurrentPageNumber(); });
 
                         // Left side: Quantities
                         // ---------- SPLIT: LEFT + RIGHT ----------
@@ -238,10 +237,9 @@ namespace Relay_Tester
                             // data rows
                             foreach (DataGridViewRow row in dataGridView.Rows)
                             {
-                                // Checked before the result test because the new row's result
-                                // value would throw on ToString.
+                                // The new row is skipped; a row with no result yet is printed.
                                 if (row.IsNewRow) continue;
-                                else if (row.Cells["result"].Value.ToString() == "FAILED") continue;
+                                else if (row.Cells["result"].Value?.ToString() == "FAILED") continue;
 
                                     // Eleven cells per row, in the same order as the headers.
                                     BodyCell(table, row.Cells["sl_no"].Value);
@@ -295,7 +293,7 @@ namespace Relay_Tester
 
 
                         // Right side: Page number
-                        col.Item().AlignRight().Text("Page 1");
+                        col.Item().AlignRight().Text(text => { text.Span("Page "); text.CurrentPageNumber(); });
 
                         // Left side: Quantities
                         // ---------- SPLIT: LEFT + RIGHT ----------
@@ -363,9 +361,9 @@ namespace Relay_Tester
                             // Data rows
                             foreach (DataGridViewRow row in resultTbl.Rows)
                             {
-                                // The new row is excluded before its null result can be read.
+                                // The new row is excluded; a row with no result yet is printed.
                                 if (row.IsNewRow) continue;
-                                else if (row.Cells["result"].Value.ToString() == "FAILED") continue;
+                                else if (row.Cells["result"].Value?.ToString() == "FAILED") continue;
 
                                 BodyCell(table, row.Cells["sl_no"].Value);
                                 BodyCell(table, row.Cells["rel_no"].Value);
@@ -571,7 +569,7 @@ namespace Relay_Tester
                     // =============================
                     page.Header().Column(col =>
                     {
-                        col.Item().AlignRight().Text("Page 1");
+                        col.Item().AlignRight().Text(text => { text.Span("Page "); text.CurrentPageNumber(); });
                         col.Item().Row(row =>
                         {
                             row.RelativeItem().Column(left =>
@@ -642,9 +640,8 @@ namespace Relay_Tester
                             // ===== TABLE DATA =====
                             foreach (DataGridViewRow row in dataGridView.Rows)
                             {
-                                // The || stops before the result is read on the new row, whose
-                                // value would throw on ToString.
-                                if (row.IsNewRow || row.Cells["result"].Value.ToString()=="FAILED") continue;
+                                // The new row is skipped; a row with no result yet is printed.
+                                if (row.IsNewRow || row.Cells["result"].Value?.ToString()=="FAILED") continue;
 
                                 BodyCell(table, sl++);
                                 BodyCell(table, row.Cells["rel_no"].Value);
@@ -696,7 +693,7 @@ namespace Relay_Tester
 
 
                         // Right side: Page number
-                        col.Item().AlignRight().Text("Page 1");
+                        col.Item().AlignRight().Text(text => { text.Span("Page "); text.CurrentPageNumber(); });
 
                         // Left side: Quantities
                         // ---------- SPLIT: LEFT + RIGHT ----------
@@ -796,9 +793,9 @@ namespace Relay_Tester
                             // ---------- DATA ROWS ----------
                             foreach (DataGridViewRow row in dataGridView.Rows)
                             {
-                                // The new row is skipped before its result is read.
+                                // The new row is skipped; a row with no result yet is printed.
                                 if (row.IsNewRow) continue;
-                                else if (row.Cells["result"].Value.ToString() == "FAILED") continue;
+                                else if (row.Cells["result"].Value?.ToString() == "FAILED") continue;
 
                                 // Every grid cell is printed in grid column order, hidden columns
                                 // included. The grid must therefore have exactly these 19 columns

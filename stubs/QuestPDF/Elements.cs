@@ -13,6 +13,7 @@ namespace QuestPDF.Elements
     {
         public XGraphics Graphics;
         public float DefaultFontSize = 12;
+        public int PageNumber;
         /// <summary>Set while the element drawn stands at the top of the page's content, so it must draw something.</summary>
         public bool Force;
     }
@@ -283,6 +284,8 @@ namespace QuestPDF.Elements
         public string Text;
         public float? Size;
         public bool Bold;
+        /// <summary>Stands for the number of the page it is drawn on.</summary>
+        public bool PageNumber;
     }
 
     /// <summary>Spans of text, wrapped word by word inside the width it is given (a word too long for a line is broken).</summary>
@@ -308,7 +311,7 @@ namespace QuestPDF.Elements
             foreach (var span in Spans)
             {
                 var font = Font(span.Size ?? ctx.DefaultFontSize, span.Bold);
-                var parts = (span.Text ?? "").Replace("\r", "").Split('\n');
+                var parts = ((span.PageNumber ? ctx.PageNumber.ToString() : span.Text) ?? "").Replace("\r", "").Split('\n');
                 for (int p = 0; p < parts.Length; p++)
                 {
                     if (p > 0)

@@ -45,7 +45,7 @@ namespace QuestPDF.Fluent
                     pdfPage.Height = XUnit.FromPoint(page.size.Height);
                     using (var graphics = XGraphics.FromPdfPage(pdfPage))
                     {
-                        var ctx = new LayoutContext { Graphics = graphics, DefaultFontSize = page.fontSize };
+                        var ctx = new LayoutContext { Graphics = graphics, DefaultFontSize = page.fontSize, PageNumber = pdf.PageCount };
                         graphics.DrawRectangle(new XSolidBrush(XColor.FromArgb(page.color)), 0, 0, page.size.Width, page.size.Height);
                         var area = new XRect(page.margin, page.margin, page.size.Width - 2 * page.margin, page.size.Height - 2 * page.margin);
                         double header = page.header.Measure(ctx, area.Width).Height;
@@ -192,6 +192,13 @@ namespace QuestPDF.Fluent
             var span = new Span { Text = value };
             text.Spans.Add(span);
             return new TextSpanDescriptor(span);
+        }
+
+        public TextSpanDescriptor CurrentPageNumber()
+        {
+            var descriptor = Span(null);
+            text.Spans[text.Spans.Count - 1].PageNumber = true;
+            return descriptor;
         }
     }
 

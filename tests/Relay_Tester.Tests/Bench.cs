@@ -102,9 +102,11 @@ sealed class Bench : IDisposable
     {
         if (form is Relay_Details)
         {
-            Field<TextBox>(form, "srNoTxt").Text = "SR-" + RelayNos.Peek();
-            Field<TextBox>(form, "relayNoTxt").Text = RelayNos.Dequeue();
-            form.DialogResult = DialogResult.OK;
+            // A null relay no. cancels the dialog.
+            string relayNo = RelayNos.Dequeue();
+            Field<TextBox>(form, "srNoTxt").Text = "SR-" + relayNo;
+            Field<TextBox>(form, "relayNoTxt").Text = relayNo;
+            form.DialogResult = relayNo == null ? DialogResult.Cancel : DialogResult.OK;
         }
         else if (form.GetType().Name == "DialogForm")
         {

@@ -1,3 +1,4 @@
+using System.IO.Ports;
 using System.Windows.Forms;
 using Relay_Tester;
 using Xunit;
@@ -27,6 +28,25 @@ public class CalibrationTests
 
             bench.Click("exitBtn");
             Bench.Until(() => window.IsDisposed, 10);
+        }
+    }
+
+    [Fact]
+    public void CheckBeforeStartSendsNothingAndClosingTheWindowReleasesThePort()
+    {
+        using (var bench = new Bench("", "/dev/ttyUSB7"))
+        {
+            var window = bench.Open(() => new Calibration_Resistance());
+            bench.Click("button7");
+            bench.On(() => Bench.Field<ComboBox>(window, "comPorts").SelectedItem = bench.Port);
+            bench.Click("srtBtn");
+            var port = Bench.Field<SerialPort>(window, "SerialPort");
+            Assert.True(port.IsOpen);
+
+            // The title bar's close button, not Exit Calibration.
+            bench.On(() => window.Close());
+            Bench.Until(() => window.IsDisposed, 10);
+            Assert.False(port.IsOpen);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Relay_Tester;
 using Xunit;
@@ -19,12 +20,25 @@ public class HelperFunctionsTests
     }
 
     [Fact]
+    public void EveryCatalogueEntryHasItsFrontAndBackContactsInTheRatioItsNameGives()
+    {
+        // Front contacts are the NO ones and back contacts the NC ones; "6F2B" has three NO per NC.
+        foreach (var relay in RelayType.Relays)
+        {
+            var match = Regex.Match(relay.Name.Split(',')[1], @"(\d+)H?F(\d+)B");
+            int front = int.Parse(match.Groups[1].Value), back = int.Parse(match.Groups[2].Value);
+            int no = relay.RelayContacts.Count(c => c == RelayContactType.NO), nc = relay.RelayContacts.Count(c => c == RelayContactType.NC);
+            Assert.True(no * back == nc * front, relay.Name + ": " + no + " NO, " + nc + " NC");
+        }
+    }
+
+    [Fact]
     public void EmptyContactListsAndNonHexTextTakeTheirOwnBranches()
     {
         Assert.Equal("0000", HelperFunctions.GetRelayHexString(null));
         Assert.Equal("0000", HelperFunctions.GetRelayHexString(new RelayContactType[0]));
-        Assert.Equal("1111", HelperFunctions.GetComplementHexString((RelayContactType[])null));
-        Assert.Equal("1111", HelperFunctions.GetComplementHexString(new RelayContactType[0]));
+        Assert.Equal("FFFF", HelperFunctions.GetComplementHexString((RelayContactType[])null));
+        Assert.Equal("FFFF", HelperFunctions.GetComplementHexString(new RelayContactType[0]));
         Assert.Throws<FormatException>(() => HelperFunctions.GetComplementHexString("XYZ"));
     }
 

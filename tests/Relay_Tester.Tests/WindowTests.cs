@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Globalization;
 using System.Reflection;
 using System.Windows.Forms;
 using Relay_Tester;
@@ -49,6 +50,13 @@ public class WindowTests
             bench.Click("newRelay");
             Assert.Equal(2, Cell(bench, 1, "sl_no"));
             Assert.Equal("R-2", Cell(bench, 1, "rel_no"));
+
+            // A cancelled dialog still gives the next relay its own row, so R-2's results stay.
+            bench.RelayNos.Enqueue(null);
+            bench.Click("newRelay");
+            Assert.Equal(3, Cell(bench, 2, "sl_no"));
+            Assert.Null(Cell(bench, 2, "rel_no"));
+            Assert.Equal(2, bench.On(() => Bench.Field<int>(bench.Window, "rowIndex")));
         }
     }
 
@@ -85,31 +93,40 @@ public class WindowTests
     [Fact]
     public void ContactResistanceTestJudgesEachRelayAndAppendsItsRowToTheCsv()
     {
-        // The first simulated relay passes, the second has every contact over the 210 mOhm limit.
-        using (var bench = new Bench("cn=30 cn=230"))
+        // The instrument's readings have a decimal point on a machine that writes a comma too.
+        CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("de-DE");
+        try
         {
-            string csv = Csv();
-            bench.Open(Relay4F4B, "R-1", csv);
-            FillMeasuredColumns(bench, 0);
-            bench.Click("button4");
-            Bench.Until(() => Cell(bench, 0, "result") != null, 40);
-            Assert.Equal("PASSED", Cell(bench, 0, "result"));
-            Assert.Equal("31.6", Cell(bench, 0, "con_res_back"));   // NC contacts 3, 4, 7, 8, 11, 12, 15, 16
-            Assert.Equal("31.4", Cell(bench, 0, "con_res_front"));  // NO contacts 1, 2, 5, 6, 9, 10, 13, 14
-            Assert.Contains("Contact 16 [NC]", bench.On(() => Bench.Field<TextBox>(bench.Window, "debug").Text));
+            // The first simulated relay passes, the second has every contact over the 210 mOhm limit.
+            using (var bench = new Bench("cn=30 cn=230"))
+            {
+                string csv = Csv();
+                bench.Open(Relay4F4B, "R-1", csv);
+                FillMeasuredColumns(bench, 0);
+                bench.Click("button4");
+                Bench.Until(() => Cell(bench, 0, "result") != null, 40);
+                Assert.Equal("PASSED", Cell(bench, 0, "result"));
+                Assert.Equal("31.6", Cell(bench, 0, "con_res_back"));   // NC contacts 3, 4, 7, 8, 11, 12, 15, 16
+                Assert.Equal("31.4", Cell(bench, 0, "con_res_front"));  // NO contacts 1, 2, 5, 6, 9, 10, 13, 14
+                Assert.Contains("Contact 16 [NC]", bench.On(() => Bench.Field<TextBox>(bench.Window, "debug").Text));
 
-            bench.RelayNos.Enqueue("R-2");
-            bench.Click("newRelay");
-            FillMeasuredColumns(bench, 1);
-            bench.Click("button4");
-            Bench.Until(() => Cell(bench, 1, "result") != null, 40);
-            Assert.Equal("FAILED", Cell(bench, 1, "result"));
+                bench.RelayNos.Enqueue("R-2");
+                bench.Click("newRelay");
+                FillMeasuredColumns(bench, 1);
+                bench.Click("button4");
+                Bench.Until(() => Cell(bench, 1, "result") != null, 40);
+                Assert.Equal("FAILED", Cell(bench, 1, "result"));
 
-            var lines = File.ReadAllLines(csv);
-            Assert.Equal(3, lines.Length);
-            Assert.StartsWith("Sl.No.,Relay No.,Type,A1/2,A3/4,A5/6", lines[0]);
-            Assert.Equal("1,R-1,QNN1  4F4B,30.10,30.20,30.30", string.Join(",", lines[1].Split(',').Take(6)));
-            Assert.StartsWith("2,R-2,QNN1  4F4B,230.10", lines[2]);
+                var lines = File.ReadAllLines(csv);
+                Assert.Equal(3, lines.Length);
+                Assert.StartsWith("Sl.No.,Relay No.,Type,A1/2,A3/4,A5/6", lines[0]);
+                Assert.Equal("1,R-1,QNN1  4F4B,30.10,30.20,30.30", string.Join(",", lines[1].Split(',').Take(6)));
+                Assert.StartsWith("2,R-2,QNN1  4F4B,230.10", lines[2]);
+            }
+        }
+        finally
+        {
+            CultureInfo.DefaultThreadCurrentCulture = null;
         }
     }
 
@@ -141,6 +158,9 @@ public class WindowTests
                 Grid(bench).Rows[0].Cells["result"].Value = "PASSED";
                 Grid(bench).Rows[1].Cells["result"].Value = "FAILED";
             });
+            // R-3 is added but not tested yet.
+            bench.RelayNos.Enqueue("R-3");
+            bench.Click("newRelay");
             File.WriteAllLines(csv, new[] { "Sl.No.,Relay No.,Type,A1/2", "1,R-1,QNN1  4F4B,30.10", "2,R-2,QNN1  4F4B,230.10" });
 
             bench.FilePaths.Enqueue(pdf);
